@@ -5,6 +5,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using JaltaTor.EETLibrary.EET;
+using JaltaTor.EETLibrary.Implementation;
 using JaltaTor.EETLibrary.Implementation.Helpers;
 
 namespace JaltaTor.EETLibrary

@@ -215,9 +215,11 @@ namespace JaltaTor.EETLibrary.Implementation
 					cspContainer.ProviderName,
 					privateKey.CspKeyContainerInfo.KeyContainerName);
 
-				// 4c - Signer
+				// 4c - Signer: the container may hold no key, so the certificate's own private key
+				// is imported into it (the certificate is loaded Exportable).
 				using (var signer = new RSACryptoServiceProvider(csp))
 				{
+					signer.ImportParameters(privateKey.ExportParameters(true));
 					xmlSig.SigningKey = signer;
 
 					// 5 - Security token reference

@@ -1,0 +1,12 @@
+namespace JaltaTor.EETLibrary
+{
+    /// <summary>
+    /// Phase of transaction processing.
+    /// </summary>
+    public enum EETClientPhase
+    {
+        PREPARATION,
+        SENDING,
+        HANDLING,
+    }
+}

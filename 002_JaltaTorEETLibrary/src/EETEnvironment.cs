@@ -1,0 +1,11 @@
+namespace JaltaTor.EETLibrary
+{
+    /// <summary>
+    /// Environment of EET service to which transaction is sent.
+    /// </summary>
+    public enum EETEnvironment
+    {
+        TESTING,
+        PRODUCTION,
+    }
+}
