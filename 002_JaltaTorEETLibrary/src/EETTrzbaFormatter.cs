@@ -15,7 +15,7 @@ namespace JaltaTor.EETLibrary
         {
             // K writes the offset only for local or UTC kinds; an unspecified DateTime gets no
             // offset and the signed string changes.
-            return date.ToString("yyyy-MM-ddTHH:mm:ssK");
+            return date.ToString("yyyy-MM-ddTHH:mm:ssK", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace JaltaTor.EETLibrary
         {
             // Round trip through text drops fractions of a second, so the value matches what is
             // signed.
-            return TimeZoneInfo.ConvertTime(DateTime.Parse(GetDateAsText(date)), TimeZoneInfo.Local);
+            return TimeZoneInfo.ConvertTime(DateTime.Parse(GetDateAsText(date), System.Globalization.CultureInfo.InvariantCulture), TimeZoneInfo.Local);
         }
 
         /// <summary>

@@ -152,9 +152,11 @@ namespace JaltaTor.EETLibrary.Implementation
                 // A default RSACryptoServiceProvider supplies the provider type and name, while
                 // the key container comes from the certificate. Reopening the certificate's
                 // container under that provider lets the existing private key sign with SHA-256.
-                var csr = new RSACryptoServiceProvider().CspKeyContainerInfo;
+                var provider = new RSACryptoServiceProvider();
+                var csr = provider.CspKeyContainerInfo;
                 var cr = (RSACryptoServiceProvider)certificate.PrivateKey;
                 var cspParams = new CspParameters(csr.ProviderType, csr.ProviderName, cr.CspKeyContainerInfo.KeyContainerName);
+                provider.Dispose();
                 using (var privateKey = new RSACryptoServiceProvider(cspParams))
                 {
                     signedXml.SigningKey = privateKey;
@@ -215,6 +217,22 @@ namespace JaltaTor.EETLibrary.Implementation
             SignedXmlWithId signedXml = new SignedXmlWithId(doc);
             signedXml.LoadXml((XmlElement)signedNode);
             if (!signedXml.CheckSignature(certificate.PublicKey.Key))
+            {
+                throw new Exception(ResourceHelper.GetString("error_verifyInvalid", false));
+            }
+
+            // A valid signature proves only that the elements it references are intact; one of
+            // them must be the envelope's Body.
+            var nsManager = new XmlNamespaceManager(doc.NameTable);
+            nsManager.AddNamespace("soapenv", SOAP_NS);
+            var bodyNode = doc.SelectSingleNode("/soapenv:Envelope/soapenv:Body", nsManager);
+            var bodySigned = false;
+            foreach (Reference reference in signedXml.SignedInfo.References)
+            {
+                bodySigned |= bodyNode != null && reference.Uri != null && reference.Uri.Length > 1 && reference.Uri[0] == '#'
+                    && signedXml.GetIdElement(doc, reference.Uri.Substring(1)) == bodyNode;
+            }
+            if (!bodySigned)
             {
                 throw new Exception(ResourceHelper.GetString("error_verifyInvalid", false));
             }
