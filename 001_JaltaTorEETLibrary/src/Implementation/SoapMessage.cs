@@ -214,6 +214,7 @@ namespace JaltaTor.EETLibrary.Implementation
 				var csp = new CspParameters(cspContainer.ProviderType,
 					cspContainer.ProviderName,
 					privateKey.CspKeyContainerInfo.KeyContainerName);
+				provider.Dispose();
 
 				// 4c - Signer: the container may hold no key, so the certificate's own private key
 				// is imported into it (the certificate is loaded Exportable).
