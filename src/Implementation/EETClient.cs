@@ -32,7 +32,7 @@ namespace JaltaTor.EETLibrary.Implementation
             try
             {
                 this.Prepare(trzba, rawCertificate, keyPassword, environment);
-                this.Sent();
+                this.Send();
                 Exception verifyException = this.HandleResponse();
                 // A verification failure does not discard the confirmation; it is added as an
                 // exception beside it.
@@ -57,7 +57,7 @@ namespace JaltaTor.EETLibrary.Implementation
             try
             {
                 this.Prepare(trzbaXml, rawCertificate, keyPassword, environment);
-                this.Sent();
+                this.Send();
                 Exception verifyException = this.HandleResponse();
                 // Same flow as the object overload, but the result is returned as serialized XML
                 // text.
@@ -123,7 +123,7 @@ namespace JaltaTor.EETLibrary.Implementation
         /// <summary>
         /// Calls the web service with the prepared request.
         /// </summary>
-        private void Sent()
+        private void Send()
         {
             this.CurrentContext.Phase = EETClientPhase.SENDING;
             // The phase is set first, so a network failure is reported as the sending phase.

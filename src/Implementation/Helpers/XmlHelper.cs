@@ -31,14 +31,14 @@ namespace JaltaTor.EETLibrary.Implementation.Helpers
             using (MemoryStream memstr = new MemoryStream()) {
                 using (StreamReader reader = new StreamReader(memstr)) {
                     // Remove useless namespaces.
-                    XmlSerializerNamespaces ns2 = new XmlSerializerNamespaces();
+                    XmlSerializerNamespaces namespaces = new XmlSerializerNamespaces();
                     // Mapping the empty prefix to ns keeps the serializer from adding xsi and xsd
                     // declarations.
-                    ns2.Add(String.Empty, ns);
+                    namespaces.Add(String.Empty, ns);
 
                     // Serialize the object to a string.
                     XmlSerializer serializer = new XmlSerializer(type);
-                    serializer.Serialize(memstr, obj, ns2);
+                    serializer.Serialize(memstr, obj, namespaces);
                     memstr.Position = 0;
                     // The reader must be created before serializing but read only after the stream
                     // is rewound.
