@@ -39,7 +39,7 @@ namespace JaltaTor.EETLibrary
         /// </summary>
         public bool HlavickaSpecified
         {
-            get { return !(null == this.Hlavicka); }
+            get { return this.Hlavicka != null; }
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace JaltaTor.EETLibrary
         /// </summary>
         public bool PotvrzeniSpecified
         {
-            get { return !(null == this.Potvrzeni); }
+            get { return this.Potvrzeni != null; }
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace JaltaTor.EETLibrary
         /// </summary>
         public bool ChybaSpecified
         {
-            get { return !(null == this.Chyba); }
+            get { return this.Chyba != null; }
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace JaltaTor.EETLibrary
         /// </summary>
         public bool VarovaniSpecified
         {
-            get { return !(null == this.Varovani); }
+            get { return this.Varovani != null; }
         }
 
         #endregion

@@ -138,7 +138,6 @@ namespace JaltaTor.EETLibrary
                     provider.ImportParameters(exportParameters);
 
                     //příprava na podepsání => datový řetězec
-                    string dataContext;
                     StringBuilder dataBuilder = new StringBuilder();
                     // The signed string is the fields joined by '|' in this exact order; any
                     // change in order or format changes the signature.
@@ -156,7 +155,7 @@ namespace JaltaTor.EETLibrary
                     // Amount always has two decimals with a dot, e.g. 1234.5 becomes 1234.50
                     // whatever the machine culture.
                     dataBuilder.Append(EETTrzbaFormatter.GetMoneyAsTextInEN_USFormat(this.Data.celk_trzba));
-                    dataContext = dataBuilder.ToString();
+                    string dataContext = dataBuilder.ToString();
 
                     //samotný podpis datového řetězce
                     var byteData = Encoding.UTF8.GetBytes(dataContext);
@@ -174,7 +173,7 @@ namespace JaltaTor.EETLibrary
                     return Convert.ToBase64String(signature);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Any failure, including a missing or non-exportable key, is reported only as the
                 // PKP error.
@@ -214,7 +213,7 @@ namespace JaltaTor.EETLibrary
                     return bkpBuilder.ToString().Substring(1);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw new Exception(ResourceHelper.GetString("error_bkpComputation"));
             }

@@ -81,7 +81,7 @@ namespace JaltaTor.EETLibrary
                 // result carries only the transaction.
                 return vysledek;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // The original exception is discarded; only the localized message reaches the
                 // caller.
@@ -100,7 +100,7 @@ namespace JaltaTor.EETLibrary
         {
             // The transaction may be null here when the failure happened before it was parsed, and
             // then no Trzba element is written.
-            EETVysledek vysledek = new EETVysledek()
+            return new EETVysledek()
             {
                 Vyjimka = new EETVyjimka()
                 {
@@ -109,7 +109,6 @@ namespace JaltaTor.EETLibrary
                 },
                 Trzba = trzba,
             };
-            return vysledek;
         }
 
         #endregion
@@ -163,7 +162,7 @@ namespace JaltaTor.EETLibrary
         {
             // The serializer reads each XxxSpecified property to decide whether to write the
             // element, so a null member is left out instead of written as empty.
-            get { return !(null == this.Odpoved); }
+            get { return this.Odpoved != null; }
         }
 
         /// <summary>
@@ -177,7 +176,7 @@ namespace JaltaTor.EETLibrary
         /// </summary>
         public bool VyjimkaSpecified
         {
-            get { return !(null == this.Vyjimka); }
+            get { return this.Vyjimka != null; }
         }
 
         /// <summary>
@@ -191,7 +190,7 @@ namespace JaltaTor.EETLibrary
         /// </summary>
         public bool TrzbaSpecified
         {
-            get { return !(null == this.Trzba); }
+            get { return this.Trzba != null; }
         }
 
 

@@ -159,8 +159,7 @@ namespace JaltaTor.EETLibrary.Implementation
             }
             catch (Exception ex)
             {
-                string message = ResourceHelper.GetString("error_verifyMessage") + ex.Message;
-                verifyException = new Exception(message);
+                verifyException = new Exception(ResourceHelper.GetString("error_verifyMessage") + ex.Message);
             }
             return verifyException;
         }

@@ -20,7 +20,7 @@ namespace JaltaTor.EETLibrary.Implementation
 
         public bool HlavickaSpecified
         {
-            get { return !(null == this.Hlavicka); }
+            get { return this.Hlavicka != null; }
         }
 
         [XmlElement]
@@ -31,7 +31,7 @@ namespace JaltaTor.EETLibrary.Implementation
         /// </summary>
         public bool PotvrzeniSpecified
         {
-            get { return !(null == this.Potvrzeni); }
+            get { return this.Potvrzeni != null; }
         }
 
         [XmlElement]
@@ -39,7 +39,7 @@ namespace JaltaTor.EETLibrary.Implementation
 
         public bool ChybaSpecified
         {
-            get { return !(null == this.Chyba); }
+            get { return this.Chyba != null; }
         }
 
         [XmlElement]
@@ -47,7 +47,7 @@ namespace JaltaTor.EETLibrary.Implementation
 
         public bool VarovaniSpecified
         {
-            get { return !(null == this.Varovani); }
+            get { return this.Varovani != null; }
         }
     }
 }

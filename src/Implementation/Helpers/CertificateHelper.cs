@@ -41,15 +41,15 @@ namespace JaltaTor.EETLibrary.Implementation.Helpers
 
                 return certificate;
             }
-            catch (FileNotFoundException ex)
+            catch (FileNotFoundException)
             {
                 throw new Exception(ResourceHelper.GetString("error_certFileNotFound"));
             }
-            catch (DirectoryNotFoundException ex)
+            catch (DirectoryNotFoundException)
             {
                 throw new Exception(ResourceHelper.GetString("error_certFileNotFound"));
             }
-            catch (System.Security.Cryptography.CryptographicException ex)
+            catch (System.Security.Cryptography.CryptographicException)
             {
                 throw new Exception(ResourceHelper.GetString("error_certCrypto"));
             }
@@ -80,7 +80,7 @@ namespace JaltaTor.EETLibrary.Implementation.Helpers
 
                 return certificate;
             }
-            catch (System.Security.Cryptography.CryptographicException ex)
+            catch (System.Security.Cryptography.CryptographicException)
             {
                 throw new Exception(ResourceHelper.GetString("error_certCrypto"));
             }
