@@ -176,7 +176,7 @@ namespace JaltaTor.EETLibrary.Implementation
 		{
 			try
 			{
-				// 1 - ID
+				// ID
 				string containerId = $"X509v3-{Guid.NewGuid()}";
 				string bodyId = $"Body-{Guid.NewGuid()}";
 
@@ -189,7 +189,7 @@ namespace JaltaTor.EETLibrary.Implementation
 				var header = (XmlElement)doc.SelectSingleNode("//soapenv:Header",
 					nsManager);
 
-				// 3 - Binary certificate to document
+				// Binary certificate to document
 				var security = doc.CreateElement("wsse", "Security",
 					WSSE_NS);
 
@@ -202,12 +202,12 @@ namespace JaltaTor.EETLibrary.Implementation
 
 				header.AppendChild(security);
 
-				// 4 - Signature envelope
+				// Signature envelope
 				var xmlSig = new SignedXmlWithId(doc);
 				xmlSig.SignedInfo.SignatureMethod = RSASHA256_METHOD;
 				xmlSig.SignedInfo.CanonicalizationMethod = "http://www.w3.org/2001/10/xml-exc-c14n#";
 
-				// 4b - Key provider
+				// Key provider
 				var provider = new RSACryptoServiceProvider();
 				var cspContainer = provider.CspKeyContainerInfo;
 				var privateKey = (RSACryptoServiceProvider)certificate.PrivateKey;
@@ -216,32 +216,32 @@ namespace JaltaTor.EETLibrary.Implementation
 					privateKey.CspKeyContainerInfo.KeyContainerName);
 				provider.Dispose();
 
-				// 4c - Signer: the container may hold no key, so the certificate's own private key
+				// Signer: the container may hold no key, so the certificate's own private key
 				// is imported into it (the certificate is loaded Exportable).
 				using (var signer = new RSACryptoServiceProvider(csp))
 				{
 					signer.ImportParameters(privateKey.ExportParameters(true));
 					xmlSig.SigningKey = signer;
 
-					// 5 - Security token reference
+					// Security token reference
 					var keyInfo = new KeyInfo();
 					keyInfo.AddClause(new SecurityTokenReference(containerId));
 					xmlSig.KeyInfo = keyInfo;
 
-					// 7 - References
+					// References
 					var reference = new Reference();
 					reference.Uri = $"#{bodyId}";
 					reference.DigestMethod = SHA256_METHOD;
 					reference.AddTransform(new XmlDsigExcC14NTransform());
 					xmlSig.AddReference(reference);
 
-					// 8 - Sign
+					// Sign
 					xmlSig.ComputeSignature();
 					// The signature is placed in the header, outside the signed Body, so appending
 					// it leaves the digest valid.
 					XmlElement signedXml = xmlSig.GetXml();
 
-					// 9 - Build
+					// Build
 					security.AppendChild(signedXml);
 				}
 			}
